@@ -1,0 +1,34 @@
+using System;
+[System.Serializable]
+public class DieOnHit : UnityEngine.MonoBehaviour {
+	public string dangerus;
+	public bool InvertDangerus;
+	public bool useAll;
+	public DieOnHit () {
+		InvertDangerus = true;
+		useAll = true;
+	}
+	public virtual void OnCollisionEnter (UnityEngine.Collision other) {
+		var h = true;
+		// Speed exactly 10 survives; with useAll set, the default, tag is ignored, else the
+		// "thingThatKills" match must equal InvertDangerus.
+		if (!(other.relativeVelocity.magnitude <= 10))
+			if (((other.gameObject.tag == "thingThatKills") == InvertDangerus) || (useAll == h))
+				UnityEngine.Object.Destroy(gameObject);
+	}
+	public virtual void Main () {
+	}
+}
+[System.Serializable]
+public class DoorTrigger : UnityEngine.MonoBehaviour {
+	public UnityEngine.GameObject animationToPlay;
+	public DoorTrigger () {
+	}
+	public virtual void OnCollisionEnter (UnityEngine.Collision other) {
+		// Hits during playback are ignored so the animation never restarts midway.
+		if (animationToPlay.animation.isPlaying == false)
+			animationToPlay.animation.Play();
+	}
+	public virtual void Main () {
+	}
+}

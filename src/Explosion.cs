@@ -1,0 +1,19 @@
+[System.Serializable]
+public class Explosion : UnityEngine.MonoBehaviour {
+    public float explosionDamage;
+    public Explosion() {
+        this.explosionDamage = 100f;
+    }
+    public virtual void CollisionEnter(UnityEngine.Collision hit) {
+        if (hit.gameObject.tag == "Explossion") {
+            // Sends ApplyDamage with explosionDamage up the hit object's parent chain; objects
+            // without that handler are skipped without error.
+            UnityScript.Lang.UnityRuntimeServices.Invoke(((object)(hit)), "SendMessageUpwards", new object[] {
+                    "ApplyDamage",
+                    this.explosionDamage,
+                    UnityEngine.SendMessageOptions.DontRequireReceiver}, typeof(UnityEngine.MonoBehaviour));
+        }
+    }
+    public virtual void Main() {
+    }
+}

@@ -1,0 +1,18 @@
+[System.Serializable]
+public class Fall : UnityEngine.MonoBehaviour {
+    public bool fell;
+    public Fall() {
+    }
+    /// <summary>
+    /// Tells the main camera the player touched this; a camera without a falling handler ignores
+    /// it.
+    /// </summary>
+    public virtual void OnCollisionEnter(UnityEngine.Collision info) {
+        if (info.gameObject.tag == "Player") {
+            this.fell = true;
+            ((UnityEngine.Component)(((UnityEngine.Component)(UnityEngine.Camera.main)).transform)).SendMessage("falling", ((object)(this.fell)), UnityEngine.SendMessageOptions.DontRequireReceiver);
+        }
+    }
+    public virtual void Main() {
+    }
+}

@@ -1,0 +1,14 @@
+[System.Serializable]
+public class InsectAnimSpeed1 : UnityEngine.MonoBehaviour {
+    public float scale;
+    public InsectAnimSpeed1() {
+    }
+    public virtual void Start() {
+        // Smaller insects flap faster. A lossyScale.x of 0.5 gives speed 1 / 0.5 * 1.5 = 3.
+        this.scale = (((float)(1)) / ((UnityEngine.Vector3)(((UnityEngine.Component)(this)).transform.lossyScale)).x);
+        ((UnityEngine.Animation)(((UnityEngine.Component)(this)).animation))["Flying"].speed = (this.scale * 1.5f);
+        ((UnityEngine.Component)(this)).animation.wrapMode = UnityEngine.WrapMode.Loop;
+    }
+    public virtual void Main() {
+    }
+}

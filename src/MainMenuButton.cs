@@ -1,0 +1,19 @@
+[System.Serializable]
+public class MainMenuButton : UnityEngine.MonoBehaviour {
+    public UnityEngine.Transform dammaged;
+    public string levelswitch;
+    public MainMenuButton() {
+    }
+    /// <summary>
+    /// Any collision plays the press, spawns a damaged copy at the button, and loads levelswitch
+    /// half a second later.
+    /// </summary>
+    public virtual System.Collections.IEnumerator OnCollisionEnter(UnityEngine.Collision info) {
+        ((UnityEngine.Component)(this)).animation.Play();
+        UnityEngine.Transform b = ((UnityEngine.Transform)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.dammaged)), ((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(this)).transform.rotation)));
+        yield return new UnityEngine.WaitForSeconds(0.5f);
+        UnityEngine.Application.LoadLevel(this.levelswitch);
+    }
+    public virtual void Main() {
+    }
+}

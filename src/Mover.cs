@@ -1,0 +1,14 @@
+[System.Serializable]
+public class Mover : UnityEngine.MonoBehaviour {
+    public UnityEngine.Transform Push;
+    public Mover() {
+    }
+    /// <summary>
+    /// Every frame Push is moved to this object's position; rotation is left alone.
+    /// </summary>
+    public virtual void Update() {
+        this.Push.position = ((UnityEngine.Component)(this)).transform.position;
+    }
+    public virtual void Main() {
+    }
+}

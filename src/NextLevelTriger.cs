@@ -1,0 +1,24 @@
+[System.Serializable]
+public class NextLevelTriger : UnityEngine.MonoBehaviour {
+    public string levelswitch;
+    public float waitTime;
+    public UnityEngine.GameObject fade;
+    public NextLevelTriger() {
+        this.waitTime = 0.3f;
+    }
+    /// <summary>
+    /// Camera control stops at once. The fade gets EndScene after waitTime, and the level loads 0.6
+    /// seconds after that.
+    /// </summary>
+    public virtual System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider info) {
+        if (((UnityEngine.Component)(info)).tag == "Player") {
+            ((UnityEngine.Behaviour)(((CameraControl)(UnityEngine.GameObject.Find("Main Camera").GetComponent(typeof(CameraControl)))))).enabled = false;
+            yield return new UnityEngine.WaitForSeconds(this.waitTime);
+            this.fade.gameObject.SendMessage("EndScene", ((object)(1)), UnityEngine.SendMessageOptions.DontRequireReceiver);
+            yield return new UnityEngine.WaitForSeconds(0.6f);
+            UnityEngine.Application.LoadLevel(this.levelswitch);
+        }
+    }
+    public virtual void Main() {
+    }
+}
