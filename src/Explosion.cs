@@ -4,11 +4,11 @@ public class Explosion : UnityEngine.MonoBehaviour {
     public Explosion() {
         this.explosionDamage = 100f;
     }
-    public virtual void CollisionEnter(UnityEngine.Collision hit) {
+    public virtual void OnCollisionEnter(UnityEngine.Collision hit) {
         if (hit.gameObject.tag == "Explossion") {
             // Sends ApplyDamage with explosionDamage up the hit object's parent chain; objects
             // without that handler are skipped without error.
-            UnityScript.Lang.UnityRuntimeServices.Invoke(((object)(hit)), "SendMessageUpwards", new object[] {
+            UnityScript.Lang.UnityRuntimeServices.Invoke(((object)(hit.gameObject)), "SendMessageUpwards", new object[] {
                     "ApplyDamage",
                     this.explosionDamage,
                     UnityEngine.SendMessageOptions.DontRequireReceiver}, typeof(UnityEngine.MonoBehaviour));

@@ -9,7 +9,7 @@ public class LockLevels : UnityEngine.MonoBehaviour {
         // Levels above the saved Level key lose their load button and turn LockedColor. A missing
         // key reads as 0, so every level from 1 up is locked.
         if ((UnityEngine.PlayerPrefs.GetInt("Level") < this.level)) {
-            UnityEngine.Object.Destroy(((UnityEngine.Object)(((laodLevelButton)(((UnityEngine.Component)(this)).GetComponent(typeof(laodLevelButton)))))));
+            UnityEngine.Object.Destroy(((UnityEngine.Object)(((MainMenuButton)(((UnityEngine.Component)(this)).GetComponent(typeof(MainMenuButton)))))));
             ((UnityEngine.Material)(((UnityEngine.Component)(this)).renderer.material)).color = this.LockedColor;
         }
     }

@@ -79,7 +79,7 @@ public class OtherRobotAi : MonoBehaviour
     /// <summary>
     /// Each hit widens both ranges by 10.
     /// </summary>
-    public virtual void ApplyDammage()
+    public virtual void ApplyDamage()
     {
         chaseRange += 10;
         lookAtDistance += 10;

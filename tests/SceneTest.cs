@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The tests share the stand-in's one scene and its statics, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty scene, and builds its objects as a scene would.</summary>
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        Engine.NewScene();
+    }
+
+    protected static GameObject Make(string name, Vector3 position, params Type[] parts)
+    {
+        var go = new GameObject(name);
+        go.transform.position = position;
+        foreach (var part in parts)
+            go.AddComponent(part);
+        return go;
+    }
+
+    protected static T Get<T>(GameObject go) where T : Component => (T)go.GetComponent(typeof(T));
+
+    /// <summary>A trigger box of the given size holding one script.</summary>
+    protected static GameObject Zone(Type script, Vector3 position, float size = 2)
+    {
+        var go = Make(script.Name, position, typeof(Collider), script);
+        go.transform.localScale = new Vector3(size, size, size);
+        Get<Collider>(go).isTrigger = true;
+        return go;
+    }
+
+    /// <summary>The creature as its level holds it: "Creecher", tagged Player, with its body,
+    /// collider, animator and health, and a child "CreecherScin" with the skin.</summary>
+    protected static GameObject Creature(Vector3 position)
+    {
+        var creature = Make("Creecher", position, typeof(Rigidbody), typeof(Collider), typeof(Animator), typeof(Health));
+        creature.tag = "Player";
+        var skin = Make("CreecherScin", position, typeof(Renderer));
+        skin.transform.parent = creature.transform;
+        Get<Health>(creature).deadBody = Engine.Prefab(Make("DeadBody", Vector3.zero)).transform;
+        Get<Health>(creature).guiGameObject = Make("GUI", Vector3.zero);
+        return creature;
+    }
+}
