@@ -109,7 +109,7 @@ namespace UnityEngine
         }
 
         static bool Matches(Transform t, string[] names, int i) =>
-            t.name == names[i] && (i == 0 || (t.parent && Matches(t.parent, names, i - 1)));
+            t.gameObject.name == names[i] && (i == 0 || (t.parent && Matches(t.parent, names, i - 1)));
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.objects.Where(o => o.activeInHierarchy && o.tag == tag).ToArray();

@@ -22,6 +22,25 @@ public abstract class SceneTest
         return go;
     }
 
+    /// <summary>Holds the input down for one frame, then lets it go for one.</summary>
+    protected static void Press(string input)
+    {
+        Input.Set(input, 1);
+        Engine.Frame();
+        Input.Set(input, 0);
+        Engine.Frame();
+    }
+
+    protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
+
+    /// <summary>A prefab with a rigidbody, tagged so that its clones can be counted.</summary>
+    protected static Rigidbody Shot(string tag)
+    {
+        var go = Make(tag, Vector3.zero, typeof(Rigidbody));
+        go.tag = tag;
+        return Get<Rigidbody>(Engine.Prefab(go));
+    }
+
     protected static T Get<T>(GameObject go) where T : Component => (T)go.GetComponent(typeof(T));
 
     /// <summary>A trigger box of the given size holding one script.</summary>
