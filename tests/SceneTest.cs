@@ -31,6 +31,15 @@ public abstract class SceneTest
         Engine.Frame();
     }
 
+    /// <summary>Drops a body through the target's collider from just above it.</summary>
+    protected static GameObject Hit(GameObject target, string tag = "Untagged")
+    {
+        var ball = Make("Ball", target.transform.position + new Vector3(0, 1.5f, 0), typeof(Rigidbody), typeof(Collider));
+        ball.tag = tag;
+        ball.rigidbody.velocity = new Vector3(0, -20, 0);
+        return ball;
+    }
+
     protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 
     /// <summary>A prefab with a rigidbody, tagged so that its clones can be counted.</summary>
