@@ -4,17 +4,25 @@ using Xunit;
 /// <summary>The creatures and the damage routing (JOBS 1-7).</summary>
 public class CreatureTests : SceneTest
 {
-    static CreecherControl Control(GameObject creature) => (CreecherControl)creature.AddComponent(typeof(CreecherControl));
+    [Fact]
+    public void RollingCreatureFallingOnSpikesLoses70PercentOfTheirDamage()
+    {
+        CreecherControl.Role = true;
+        var creature = Creature(new Vector3(0, 3, 0));
+        Zone(typeof(SpikeDamage), Vector3.zero);
+        Engine.Run(1);
+        Assert.Equal(86, Get<Health>(creature).cr, 3);
+    }
 
     [Fact]
     public void UnroleTogglesOncePerPressAndFlipTurnsTheRollingCreature()
     {
         var creature = Creature(Vector3.zero);
-        var control = Control(creature);
+        var control = (CreecherControl)creature.AddComponent(typeof(CreecherControl));
         Physics.gravity = Vector3.zero;
         Input.Set("Horizontal", 1);
         Engine.Frame();
-        Assert.Equal(1400 * Engine.step, Get<Rigidbody>(creature).angularVelocity.z, 2);
+        Assert.Equal(1400 * Engine.step, creature.rigidbody.angularVelocity.z, 2);
         Input.Set("Horizontal", 0);
         Press("Flip");
         Assert.Equal(180, creature.transform.localEulerAngles.y, 1);
@@ -22,7 +30,7 @@ public class CreatureTests : SceneTest
         Input.Set("Unrole", 1);
         Engine.Run(0.2f);
         Assert.False(CreecherControl.Role);
-        Assert.False(Get<Collider>(creature).enabled);
+        Assert.False(creature.collider.enabled);
         Assert.False(Get<Animator>(creature).GetBool("Role"));
         Input.Set("Unrole", 0);
         Engine.Frame();
@@ -34,8 +42,8 @@ public class CreatureTests : SceneTest
     public void WalkingPushesOnGroundAndJumpsOnlyWithGroundBelowAndNotAgainWithin06s()
     {
         var creature = Creature(new Vector3(0, 0.5f, 0));
-        Control(creature);
-        var body = Get<Rigidbody>(creature);
+        creature.AddComponent(typeof(CreecherControl));
+        var body = creature.rigidbody;
         Physics.gravity = Vector3.zero;
         Engine.Frame();
         CreecherControl.Role = false;
@@ -43,7 +51,7 @@ public class CreatureTests : SceneTest
         Assert.Equal(0, body.velocity.y);
 
         var feet = Make("Feet", Vector3.zero, typeof(Collider));
-        Get<Collider>(feet).isTrigger = true;
+        feet.collider.isTrigger = true;
         feet.transform.localScale = new Vector3(0.5f, 0.4f, 0.5f);
         feet.transform.parent = creature.transform;
         Make("Ground", new Vector3(0, -0.5f, 0), typeof(Collider)).transform.localScale = new Vector3(20, 1, 20);
@@ -140,7 +148,7 @@ public class CreatureTests : SceneTest
         var creature = Creature(Vector3.zero);
         CreecherControl.Role = false;
         var part = Make("Tail", Vector3.zero, typeof(Collider), typeof(CreecherBodypart));
-        Get<Collider>(part).isTrigger = true;
+        part.collider.isTrigger = true;
         part.transform.parent = creature.transform;
         part.SendMessage("ApplyDamage", 5f);
         Assert.Equal(95, Get<Health>(creature).cr);
@@ -191,14 +199,10 @@ public class CreatureTests : SceneTest
         CreecherControl.Role = false;
         Physics.gravity = Vector3.zero;
         Zone(typeof(Colision1), new Vector3(3, 0, 0));
-        var slow = Make("Slow", Vector3.zero, typeof(Rigidbody), typeof(Collider));
-        slow.tag = "Enemy";
-        slow.rigidbody.velocity = new Vector3(5, 0, 0);
+        Body("Enemy", Vector3.zero, new Vector3(5, 0, 0));
         Engine.Run(0.5f);
         Assert.Equal(100, health.cr);
-        var fast = Make("Fast", Vector3.zero, typeof(Rigidbody), typeof(Collider));
-        fast.tag = "Enemy";
-        fast.rigidbody.velocity = new Vector3(10, 0, 0);
+        Body("Enemy", Vector3.zero, new Vector3(10, 0, 0));
         Engine.Run(0.2f);
         Assert.Equal(85, health.cr, 3);
     }
@@ -210,9 +214,8 @@ public class CreatureTests : SceneTest
         var blast = Breakable("Blast", new Vector3(3, 0, 0), "Explossion");
         blast.transform.parent = hull.transform;
         hull.Health = blast.Health = 200;
-        var part = Make("Part", Vector3.zero, typeof(Rigidbody), typeof(Collider), typeof(Explosion));
+        Body("Part", Vector3.zero, new Vector3(10, 0, 0)).gameObject.AddComponent(typeof(Explosion));
         Physics.gravity = Vector3.zero;
-        part.rigidbody.velocity = new Vector3(10, 0, 0);
         Engine.Run(0.3f);
         Assert.Equal(100, blast.Health);
         Assert.Equal(100, hull.Health);

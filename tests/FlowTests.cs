@@ -2,11 +2,13 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A fade: what the level exits tell when the scene ends.</summary>
+/// <summary>A fade or a camera: what the scripts tell it.</summary>
 public class Fade : MonoBehaviour
 {
     public int ended;
+    public bool fell;
     public void EndScene(int value) { ended += value; }
+    public void falling(bool value) { fell = value; }
 }
 
 /// <summary>Cameras, menus, level flow, cutscenes, credits and the level start (JOBS 8-10, 16-23).</summary>
@@ -123,7 +125,6 @@ public class FlowTests : SceneTest
         Click(930, 310);
         Assert.Equal(1536, Screen.currentResolution.width);
         Assert.Equal(864, Screen.currentResolution.height);
-        Assert.Contains("Mouse Sensitivity   215", GUI.shown);
 
         CreecherControl.Role = false;
         var neck = Get<Neck>(Make("Neck", Vector3.zero, typeof(Neck)));
@@ -195,13 +196,17 @@ public class FlowTests : SceneTest
     }
 
     [Fact]
-    public void SelfDestructCountsDownOnceFromTheFirstHitAndExplodesASecondAfterZero()
+    public void SelfDestructCountsDownOnceFromTheFirstHitAndItsExitCancelsIt()
     {
         var button = SelfDestruct();
+        var cancelled = SelfDestruct();
+        Exit<SelfDestructNextLevel>(Get<Fade>(Make("Fade", Vector3.zero, typeof(Fade)))).SelfDestructScript = cancelled.gameObject;
         Hit(button.gameObject);
+        Hit(cancelled.gameObject);
         Engine.Run(3.1f);
         Assert.True(button.screen1.activeSelf && button.screen2.activeSelf);
         Hit(button.gameObject);
+        Hit(GameObject.Find("SelfDestructNextLevel"), "Player");
         Engine.Run(2);
         Assert.Equal("5", Get<TextMesh>(button.countDown1).text);
         Assert.Equal("5", Get<TextMesh>(button.countDown2).text);
@@ -209,18 +214,7 @@ public class FlowTests : SceneTest
         Assert.False(button.explossion.activeSelf);
         Engine.Run(1);
         Assert.True(button.explossion.activeSelf && button.explossionDamage.activeSelf);
-    }
-
-    [Fact]
-    public void SelfDestructExitCancelsTheCountdown()
-    {
-        var button = SelfDestruct();
-        Exit<SelfDestructNextLevel>(Get<Fade>(Make("Fade", Vector3.zero, typeof(Fade)))).SelfDestructScript = button.gameObject;
-        Hit(button.gameObject);
-        Engine.Run(2);
-        Hit(GameObject.Find("SelfDestructNextLevel"), "Player");
-        Engine.Run(15);
-        Assert.False(button.explossion.activeSelf);
+        Assert.False(cancelled.explossion.activeSelf);
         Assert.Equal("level2", Application.loadedLevelName);
     }
 

@@ -31,14 +31,18 @@ public abstract class SceneTest
         Engine.Frame();
     }
 
-    /// <summary>Drops a body through the target's collider from just above it.</summary>
-    protected static GameObject Hit(GameObject target, string tag = "Untagged")
+    /// <summary>A tagged body with a collider, moving at the given velocity.</summary>
+    protected static Rigidbody Body(string tag, Vector3 position, Vector3 velocity = default)
     {
-        var ball = Make("Ball", target.transform.position + new Vector3(0, 1.5f, 0), typeof(Rigidbody), typeof(Collider));
-        ball.tag = tag;
-        ball.rigidbody.velocity = new Vector3(0, -20, 0);
-        return ball;
+        var go = Make(tag, position, typeof(Rigidbody), typeof(Collider));
+        go.tag = tag;
+        go.rigidbody.velocity = velocity;
+        return go.rigidbody;
     }
+
+    /// <summary>Drops a body through the target's collider from just above it.</summary>
+    protected static void Hit(GameObject target, string tag = "Untagged", float speed = 20) =>
+        Body(tag, target.transform.position + new Vector3(0, 1.5f, 0), new Vector3(0, -speed, 0));
 
     protected static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 
@@ -57,7 +61,7 @@ public abstract class SceneTest
     {
         var go = Make(script.Name, position, typeof(Collider), script);
         go.transform.localScale = new Vector3(size, size, size);
-        Get<Collider>(go).isTrigger = true;
+        go.collider.isTrigger = true;
         return go;
     }
 

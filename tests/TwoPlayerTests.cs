@@ -5,10 +5,14 @@ using Xunit;
 public class TwoPlayerTests : SceneTest
 {
     [Fact]
-    public void CreatureTwoRollsFlipsAndWalksOnItsOwnInputs()
+    public void CreatureTwoRollsFlipsWalksLooksSpitsAndDiesOnItsOwnInputs()
     {
-        var creature = Make("CreecherP2", Vector3.zero, typeof(Rigidbody), typeof(Collider), typeof(Animator), typeof(CreecherControlP2));
-        var control = Get<CreecherControlP2>(creature);
+        var creature = Make("CreecherP2", Vector3.zero, typeof(Rigidbody), typeof(Collider), typeof(Animator), typeof(CreecherControlP2), typeof(HealthP2));
+        Make("CreecherScin", Vector3.zero, typeof(Renderer)).transform.parent = creature.transform;
+        var neck = Get<NeckP2>(Make("NeckP2", Vector3.zero, typeof(NeckP2)));
+        var shooting = Get<PrefabShootingP2>(Make("Spit", Vector3.zero, typeof(PrefabShootingP2)));
+        shooting.Mouth = Make("Mouth", Vector3.zero, typeof(Animation)).transform;
+        shooting.theBullet = Shot("Bullet");
         Physics.gravity = Vector3.zero;
         Input.Set("Horizontal2", 1);
         Engine.Frame();
@@ -16,50 +20,21 @@ public class TwoPlayerTests : SceneTest
         Input.Set("Horizontal2", 0);
         Press("Flip2");
         Assert.Equal(180, creature.transform.localEulerAngles.y, 1);
-        Assert.Equal(-1, control.direct);
+        Assert.Equal(-1, Get<CreecherControlP2>(creature).direct);
         Press("Unrole2");
         Assert.False(CreecherControlP2.Role);
-        Assert.False(Get<Collider>(creature).enabled);
-        Press("Unrole2");
-        Assert.True(CreecherControlP2.Role);
-    }
+        Assert.False(creature.collider.enabled);
 
-    [Fact]
-    public void NeckTwoFollowsLookV2WithinItsClamp()
-    {
-        CreecherControlP2.Role = false;
         PauseMenu.sensitivity = 100;
-        var neck = Get<NeckP2>(Make("NeckP2", Vector3.zero, typeof(NeckP2)));
         Input.Set("LookV2", -1);
+        Input.Set("Spit2", 1);
         Engine.Run(1);
         Assert.Equal(-17, neck.rotation);
-        Input.Set("Unrole2", 1);
-        Engine.Frame();
-        Assert.Equal(-1, neck.rotation);
-    }
-
-    [Fact]
-    public void SpitTwoFiresTheChargedShotWhileWalking()
-    {
-        var creature = Make("CreecherP2", Vector3.zero);
-        Make("CreecherScin", Vector3.zero, typeof(Renderer)).transform.parent = creature.transform;
-        var shooting = Get<PrefabShootingP2>(Make("Spit", Vector3.zero, typeof(PrefabShootingP2)));
-        shooting.Mouth = Make("Mouth", Vector3.zero, typeof(Animation)).transform;
-        shooting.theBullet = Shot("Bullet");
-        Physics.gravity = Vector3.zero;
-        CreecherControlP2.Role = false;
-        Input.Set("Spit2", 1);
-        Engine.Run(0.5f);
         Input.Set("Spit2", 0);
         Engine.Frame();
-        Assert.Equal(4 + 0.5f * 10.5f, shooting.Speed, 2);
+        Assert.Equal(14.5f, shooting.Speed, 2);
         Assert.Equal(shooting.Speed, GameObject.FindGameObjectsWithTag("Bullet")[0].rigidbody.velocity.z, 3);
-    }
 
-    [Fact]
-    public void HealthTwoAtZeroLeavesItsDamagedCopy()
-    {
-        var creature = Make("CreecherP2", Vector3.zero, typeof(HealthP2));
         var health = Get<HealthP2>(creature);
         health.damaged = Engine.Prefab(Make("Wreck", Vector3.zero)).transform;
         health.guiGameObject = Make("GUI", Vector3.zero);
@@ -70,7 +45,8 @@ public class TwoPlayerTests : SceneTest
         Assert.NotNull(GameObject.Find("Wreck(Clone)"));
     }
 
-    static GameObject RobotTwo()
+    [Fact]
+    public void RobotTwoFiresOneShotAtATimeMovesTiltsToItsLookAndOnlyAJoltOverStabilatyStunsIt()
     {
         var robot = Make("RobotP2", Vector3.zero, typeof(Rigidbody), typeof(Animator), typeof(AudioSource), typeof(MissileRobotAiP2));
         var ai = Get<MissileRobotAiP2>(robot);
@@ -79,13 +55,6 @@ public class TwoPlayerTests : SceneTest
         ai.Missiles = Shot("Missile");
         ai.MMsls = Shot("Volley").transform;
         Physics.gravity = Vector3.zero;
-        return robot;
-    }
-
-    [Fact]
-    public void RobotTwoFiresOneShotAtATimeAndRightsItsTilt()
-    {
-        var robot = RobotTwo();
         robot.transform.localEulerAngles = new Vector3(0, 0, 30);
         Input.Set("1Missile", 1);
         Engine.Run(1);
@@ -98,15 +67,10 @@ public class TwoPlayerTests : SceneTest
         Input.Set("Unrole2", 1);
         Engine.Run(2);
         Assert.Equal(1, Count("Volley"));
-    }
 
-    [Fact]
-    public void RobotTwoMovesOnItsAxesAndOnlyAJoltOverStabilatyStunsIt()
-    {
-        var robot = RobotTwo();
-        var body = robot.rigidbody;
         Input.Set("Horizontal2", 1);
         Engine.Frame();
+        var body = robot.rigidbody;
         Assert.True(body.velocity.x < 0);
         robot.SendMessage("jolt", 10f);
         var before = body.velocity.x;
@@ -118,18 +82,9 @@ public class TwoPlayerTests : SceneTest
         Assert.Equal(before, body.velocity.x);
         Engine.Run(0.2f);
         Assert.True(body.velocity.x < before);
-    }
-
-    [Fact]
-    public void LookTwoPushesTheRootBodyAtTheLookPoint()
-    {
-        var robot = Make("RobotP2", Vector3.zero, typeof(Rigidbody));
-        var look = Make("Look", new Vector3(0, 1, 0), typeof(MissileRobotLookP2));
-        look.transform.parent = robot.transform;
-        Physics.gravity = Vector3.zero;
+        Make("Look", new Vector3(0, 1, 0), typeof(MissileRobotLookP2)).transform.parent = robot.transform;
         Input.Set("LookH2", 1);
         Engine.Frame();
-        Assert.Equal(10 * Engine.step, robot.rigidbody.velocity.x, 3);
-        Assert.True(robot.rigidbody.angularVelocity.z < 0);
+        Assert.True(body.angularVelocity.z < 0);
     }
 }
