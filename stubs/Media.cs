@@ -64,8 +64,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { values[name] = value; }
         public void SetTrigger(string name) { values[name] = true; }
         public bool GetBool(string name) => values.TryGetValue(name, out var v) && (bool)v;
-        public float GetFloat(string name) => values.TryGetValue(name, out var v) ? (float)v : 0;
-        public int GetInteger(string name) => values.TryGetValue(name, out var v) ? (int)v : 0;
 
         internal override Component Copy()
         {

@@ -106,7 +106,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Transform transform => collider.transform;
-        public float distance;
     }
 
     public static class Physics
@@ -148,7 +147,7 @@ namespace UnityEngine
                 }
                 if (!inside && near <= far)
                 {
-                    hit = new RaycastHit { collider = c, distance = near };
+                    hit = new RaycastHit { collider = c };
                     distance = near;
                 }
             }

@@ -2,15 +2,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>A fade or a camera: what the scripts tell it.</summary>
-public class Fade : MonoBehaviour
-{
-    public int ended;
-    public bool fell;
-    public void EndScene(int value) { ended += value; }
-    public void falling(bool value) { fell = value; }
-}
-
 /// <summary>Cameras, menus, level flow, cutscenes, credits and the level start (JOBS 8-10, 16-23).</summary>
 public class FlowTests : SceneTest
 {

@@ -78,3 +78,12 @@ public abstract class SceneTest
         return creature;
     }
 }
+
+/// <summary>A fade or a camera: what the scripts tell it.</summary>
+public class Fade : MonoBehaviour
+{
+    public int ended;
+    public bool fell;
+    public void EndScene(int value) { ended += value; }
+    public void falling(bool value) { fell = value; }
+}
