@@ -395,10 +395,13 @@ namespace UnityEngine
         internal static IEnumerable<T> Live<T>() where T : Component =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToArray();
 
+        /// <summary>Whether the loop still calls it: not destroyed, enabled, on an active object.</summary>
+        static bool Runs(MonoBehaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
+
         static void Each(string message)
         {
             foreach (var b in Live<MonoBehaviour>())
-                if (b && b.enabled && b.gameObject.activeInHierarchy)
+                if (Runs(b))
                     Call(b, message);
         }
 
@@ -408,7 +411,7 @@ namespace UnityEngine
             Time.deltaTime = step * Time.timeScale;
             time += Time.deltaTime;
             foreach (var b in Live<MonoBehaviour>())
-                if (b && b.enabled && !b.started)
+                if (Runs(b) && !b.started)
                 {
                     b.started = true;
                     Call(b, "Start");
