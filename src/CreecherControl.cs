@@ -36,7 +36,7 @@ public class CreecherControl : MonoBehaviour {
 	/// </summary>
 	public void OnTriggerStay(Collider other)
 	{
-		if (other.gameObject.tag != "player")
+		if (other.gameObject.tag != "Player")
 		{
 			if (Role == false)
 			{

@@ -35,7 +35,7 @@ public class CreecherControlP2 : MonoBehaviour {
 	/// </summary>
 	public void OnTriggerStay(Collider other)
 	{
-		if (other.gameObject.tag != "player")
+		if (other.gameObject.tag != "Player")
 		{
 			if (Role == false)
 			{

@@ -9,15 +9,15 @@ public class DestroyAfterTime : MonoBehaviour
     
     public DestroyAfterTime()
     {
-        destroyTime = 1;
+        destroyTime = 3;
     }
     
     /// <summary>
-    /// Each collision starts its own timer, so the first one removes the object 3 s later.
+    /// Each collision starts its own timer, so the first one removes the object destroyTime (3 s) later.
     /// </summary>
     public virtual IEnumerator OnCollisionEnter()
     {
-        yield return new WaitForSeconds(3);
+        yield return new WaitForSeconds(destroyTime);
         Destroy(gameObject);
     }
 }

@@ -36,8 +36,9 @@ public class MissileRobotAiP2 : MonoBehaviour {
 
 	public void Update()
 		{
-		// Eases the Z tilt back toward zero each frame so the robot rights itself after knocks.
-		float eulerZ = Mathf.Lerp(transform.rotation.eulerAngles.z, 0, Time.deltaTime * LookSpeed);
+		// Eases the Z tilt back toward zero each frame, the short way round, so the robot rights itself
+		// after knocks.
+		float eulerZ = Mathf.LerpAngle(transform.rotation.eulerAngles.z, 0, Time.deltaTime * LookSpeed);
 		Quaternion AngZ = transform.rotation;
 		Vector3 newAngZ = AngZ.eulerAngles;
 		newAngZ.z = eulerZ;

@@ -67,8 +67,10 @@ public class OptionsMenu : UnityEngine.MonoBehaviour {
         }
         UnityEngine.GUI.Label(new UnityEngine.Rect(((float)(((UnityEngine.Screen.width / 3) - 30))), (((float)(UnityEngine.Screen.height)) * 0.6f), ((float)(400)), ((float)(50))), "Model Detail");
         PauseMenu.detail = ((int)(UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect(((float)((UnityEngine.Screen.width / 2))), (((float)(UnityEngine.Screen.height)) * 0.6f), ((float)(300)), ((float)(15))), ((float)(PauseMenu.detail)), ((float)(1)), ((float)(4)))));
-        // Values 1, 2 and 4 match OneBone, TwoBones and FourBones.
-        UnityEngine.QualitySettings.blendWeights = ((UnityEngine.BlendWeights)(PauseMenu.detail));
+        // Values 1, 2 and 4 match OneBone, TwoBones and FourBones; 3 keeps the last setting.
+        if ((PauseMenu.detail != 3)) {
+            UnityEngine.QualitySettings.blendWeights = ((UnityEngine.BlendWeights)(PauseMenu.detail));
+        }
         if ((UnityEngine.GUI.Button(new UnityEngine.Rect(((float)(((UnityEngine.Screen.width / 2) - 120))), (((float)(UnityEngine.Screen.height)) * 0.75f), ((float)(240)), ((float)(80))), "Exit To Menu"))) {
             // The settings above are global, so they stay in effect after loading MainMenu.
             UnityEngine.Application.LoadLevel("MainMenu");
