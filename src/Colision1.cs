@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class Colision1 : MonoBehaviour
@@ -17,11 +15,11 @@ public class Colision1 : MonoBehaviour
     public virtual void OnTriggerEnter(Collider other)
     {
         // Only impacts faster than 8 count.
-        if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(other.gameObject.rigidbody, "velocity"), "magnitude"), 8)))
+        if (other.gameObject.rigidbody.velocity.magnitude > 8)
             if (other.gameObject.tag == "Enemy" || other.gameObject.tag == "Destroyable" || other.gameObject.tag == "Player")
             {
                 // Damage is impact speed times impactStrength; 10 × 1.5 gives 15.
-                damage = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Multiply", UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(other.gameObject.rigidbody, "velocity"), "magnitude"), impactStrength));
+                damage = other.gameObject.rigidbody.velocity.magnitude * impactStrength;
                 // Damage goes to "Creecher", whichever tagged object touched the trigger.
                 GameObject.Find("Creecher").transform.SendMessage("ApplyDamage", damage, SendMessageOptions.DontRequireReceiver);
             }

@@ -8,10 +8,7 @@ public class Explosion : UnityEngine.MonoBehaviour {
         if (hit.gameObject.tag == "Explossion") {
             // Sends ApplyDamage with explosionDamage up the hit object's parent chain; objects
             // without that handler are skipped without error.
-            UnityScript.Lang.UnityRuntimeServices.Invoke(((object)(hit.gameObject)), "SendMessageUpwards", new object[] {
-                    "ApplyDamage",
-                    this.explosionDamage,
-                    UnityEngine.SendMessageOptions.DontRequireReceiver}, typeof(UnityEngine.MonoBehaviour));
+            hit.gameObject.SendMessageUpwards("ApplyDamage", this.explosionDamage, UnityEngine.SendMessageOptions.DontRequireReceiver);
         }
     }
     public virtual void Main() {

@@ -11,32 +11,29 @@ public class Gravaty : UnityEngine.MonoBehaviour {
     /// object's own rigidbody.
     /// </summary>
     public virtual void FixedUpdate() {
-        UnityEngine.Collider[] colliders = (UnityEngine.Physics.OverlapSphere(((UnityEngine.Component)(this)).transform.position, this.range));
-        UnityScript.Lang.Array hit = new UnityScript.Lang.Array();
-        {
-            int i = 0;
-            for (; (i < UnityScript.Lang.Extensions.get_length(((System.Array)(colliders)))); ++i) {
-                if (((bool)(colliders[i].attachedRigidbody)) && (((UnityEngine.Object)(colliders[i].attachedRigidbody)) != ((UnityEngine.Object)(((UnityEngine.Component)(this)).rigidbody)))) {
-                    // A rigidbody with several colliders shows up once per collider; the hit list
-                    // makes each body get the pull only once.
-                    bool skip = false;
-                    int n = 0;
-                    for (n = 0; (n < hit.length); ++n) {
-                        if (colliders[i].attachedRigidbody == hit[n]) {
-                            skip = true;
-                            break;
-                        }
+        UnityEngine.Collider[] colliders = UnityEngine.Physics.OverlapSphere(this.transform.position, this.range);
+        System.Collections.Generic.List<UnityEngine.Rigidbody> hit = new System.Collections.Generic.List<UnityEngine.Rigidbody>();
+        for (int i = 0; i < colliders.Length; ++i) {
+            if (colliders[i].attachedRigidbody && colliders[i].attachedRigidbody != this.rigidbody) {
+                // A rigidbody with several colliders shows up once per collider; the hit list
+                // makes each body get the pull only once.
+                bool skip = false;
+                int n = 0;
+                for (n = 0; n < hit.Count; ++n) {
+                    if (colliders[i].attachedRigidbody == hit[n]) {
+                        skip = true;
+                        break;
                     }
-                    if (skip) {
-                        continue;
-                    }
-                    hit.Add(((object)(colliders[i].attachedRigidbody)));
-                    UnityEngine.Vector3 calc = ((((UnityEngine.Component)(this)).transform.position - ((UnityEngine.Component)(colliders[i])).transform.position));
-                    float dist = calc.magnitude;
-                    // The force falls off as 1/dist, measured to the collider's transform. At dist
-                    // 10, mass 2 and strength 1 the pull is 0.2.
-                    colliders[i].attachedRigidbody.AddForce((((((UnityEngine.Vector3)(calc / dist)) / dist) * ((UnityEngine.Component)(this)).rigidbody.mass) * ((float)(this.strength))));
                 }
+                if (skip) {
+                    continue;
+                }
+                hit.Add(colliders[i].attachedRigidbody);
+                UnityEngine.Vector3 calc = this.transform.position - colliders[i].transform.position;
+                float dist = calc.magnitude;
+                // The force falls off as 1/dist, measured to the collider's transform. At dist
+                // 10, mass 2 and strength 1 the pull is 0.2.
+                colliders[i].attachedRigidbody.AddForce(calc / dist / dist * this.rigidbody.mass * this.strength);
             }
         }
     }
