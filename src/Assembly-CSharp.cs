@@ -9,11 +9,10 @@ public class DieOnHit : UnityEngine.MonoBehaviour {
 		useAll = true;
 	}
 	public virtual void OnCollisionEnter (UnityEngine.Collision other) {
-		var h = true;
 		// Speed exactly 10 survives; with useAll set, the default, tag is ignored, else the
 		// "thingThatKills" match must equal InvertDangerus.
 		if (!(other.relativeVelocity.magnitude <= 10))
-			if (((other.gameObject.tag == "thingThatKills") == InvertDangerus) || (useAll == h))
+			if ((other.gameObject.tag == "thingThatKills") == InvertDangerus || useAll)
 				UnityEngine.Object.Destroy(gameObject);
 	}
 	public virtual void Main () {

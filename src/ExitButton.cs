@@ -8,17 +8,17 @@ public class ExitButton : UnityEngine.MonoBehaviour {
     /// timeScale is global and carries over between scenes, so it is set back to normal speed here.
     /// </summary>
     public virtual void Start() {
-        UnityEngine.Time.timeScale = ((float)(1));
+        UnityEngine.Time.timeScale = 1;
     }
     /// <summary>
     /// Any collision plays the press, spawns the damaged copy, fades after 0.4 s and quits 0.3 s
     /// later. Each further hit starts another run.
     /// </summary>
     public virtual System.Collections.IEnumerator OnCollisionEnter(UnityEngine.Collision info) {
-        ((UnityEngine.Component)(this)).animation.Play();
-        UnityEngine.Transform b = ((UnityEngine.Transform)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.dammaged)), ((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(this)).transform.rotation)));
+        this.animation.Play();
+        UnityEngine.Object.Instantiate(this.dammaged, this.transform.position, this.transform.rotation);
         yield return new UnityEngine.WaitForSeconds(0.4f);
-        this.fade.gameObject.SendMessage("EndScene", ((object)(1)), UnityEngine.SendMessageOptions.DontRequireReceiver);
+        this.fade.gameObject.SendMessage("EndScene", 1, UnityEngine.SendMessageOptions.DontRequireReceiver);
         yield return new UnityEngine.WaitForSeconds(0.3f);
         UnityEngine.Application.Quit();
     }

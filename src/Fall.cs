@@ -10,7 +10,7 @@ public class Fall : UnityEngine.MonoBehaviour {
     public virtual void OnCollisionEnter(UnityEngine.Collision info) {
         if (info.gameObject.tag == "Player") {
             this.fell = true;
-            ((UnityEngine.Component)(((UnityEngine.Component)(UnityEngine.Camera.main)).transform)).SendMessage("falling", ((object)(this.fell)), UnityEngine.SendMessageOptions.DontRequireReceiver);
+            UnityEngine.Camera.main.transform.SendMessage("falling", this.fell, UnityEngine.SendMessageOptions.DontRequireReceiver);
         }
     }
     public virtual void Main() {

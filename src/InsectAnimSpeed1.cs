@@ -5,9 +5,9 @@ public class InsectAnimSpeed1 : UnityEngine.MonoBehaviour {
     }
     public virtual void Start() {
         // Smaller insects flap faster. A lossyScale.x of 0.5 gives speed 1 / 0.5 * 1.5 = 3.
-        this.scale = (((float)(1)) / ((UnityEngine.Vector3)(((UnityEngine.Component)(this)).transform.lossyScale)).x);
-        ((UnityEngine.Animation)(((UnityEngine.Component)(this)).animation))["Flying"].speed = (this.scale * 1.5f);
-        ((UnityEngine.Component)(this)).animation.wrapMode = UnityEngine.WrapMode.Loop;
+        this.scale = 1 / this.transform.lossyScale.x;
+        this.animation["Flying"].speed = this.scale * 1.5f;
+        this.animation.wrapMode = UnityEngine.WrapMode.Loop;
     }
     public virtual void Main() {
     }

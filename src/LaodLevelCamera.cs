@@ -18,9 +18,9 @@ public class LaodLevelCamera : UnityEngine.MonoBehaviour {
         }
         // Zoom moves Slider, which is kept within 0..1. The camera sits that fraction of the way
         // from Piont1 to Piont2, so 0.25 puts it a quarter of the way along.
-        this.Slider += (UnityEngine.Input.GetAxis("Zoom") * this.sensetivety);
-        this.Slider = UnityEngine.Mathf.Clamp(this.Slider, ((float)(0)), ((float)(1)));
-        ((UnityEngine.Component)(this)).transform.position = UnityEngine.Vector3.Lerp(((UnityEngine.Vector3)(((UnityEngine.Component)(this.Piont1)).transform.position)), ((UnityEngine.Vector3)(((UnityEngine.Component)(this.Piont2)).transform.position)), this.Slider);
+        this.Slider += UnityEngine.Input.GetAxis("Zoom") * this.sensetivety;
+        this.Slider = UnityEngine.Mathf.Clamp(this.Slider, 0, 1);
+        this.transform.position = UnityEngine.Vector3.Lerp(this.Piont1.position, this.Piont2.position, this.Slider);
     }
     public virtual void Main() {
         UnityEngine.Screen.lockCursor = false;

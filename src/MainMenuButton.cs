@@ -9,8 +9,8 @@ public class MainMenuButton : UnityEngine.MonoBehaviour {
     /// half a second later.
     /// </summary>
     public virtual System.Collections.IEnumerator OnCollisionEnter(UnityEngine.Collision info) {
-        ((UnityEngine.Component)(this)).animation.Play();
-        UnityEngine.Transform b = ((UnityEngine.Transform)(UnityEngine.Object.Instantiate(((UnityEngine.Object)(this.dammaged)), ((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Component)(this)).transform.rotation)));
+        this.animation.Play();
+        UnityEngine.Object.Instantiate(this.dammaged, this.transform.position, this.transform.rotation);
         yield return new UnityEngine.WaitForSeconds(0.5f);
         UnityEngine.Application.LoadLevel(this.levelswitch);
     }

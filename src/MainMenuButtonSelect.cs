@@ -4,16 +4,16 @@ public class MainMenuButtonSelect : UnityEngine.MonoBehaviour {
     private UnityEngine.TextMesh Highlighted;
     public UnityEngine.Color colour;
     public MainMenuButtonSelect() {
-        this.colour = new UnityEngine.Color(((float)(1)), ((float)(1)), ((float)(1)));
+        this.colour = new UnityEngine.Color(1, 1, 1);
     }
     public virtual void Start() {
     }
     public virtual void Update() {
         // Casts 100 units along local forward each frame. An EnemyStuff hit becomes Highlighted,
         // and Highlighted keeps its last value when nothing is hit.
-        if ((((bool)(UnityEngine.Physics.Raycast(((UnityEngine.Component)(this)).transform.position, ((UnityEngine.Transform)(((UnityEngine.Component)(this)).transform)).TransformDirection(0f, 0f, 1f), out this.rayHit, ((float)(100))))))) {
-            if (((UnityEngine.RaycastHit)(this.rayHit)).transform.gameObject.tag == "EnemyStuff") {
-                this.Highlighted = ((UnityEngine.TextMesh)(((UnityEngine.RaycastHit)(this.rayHit)).transform.gameObject.GetComponent(typeof(UnityEngine.TextMesh))));
+        if (UnityEngine.Physics.Raycast(this.transform.position, this.transform.TransformDirection(0f, 0f, 1f), out this.rayHit, 100)) {
+            if (this.rayHit.transform.gameObject.tag == "EnemyStuff") {
+                this.Highlighted = (UnityEngine.TextMesh)this.rayHit.transform.gameObject.GetComponent(typeof(UnityEngine.TextMesh));
             }
         }
     }

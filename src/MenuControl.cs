@@ -7,7 +7,7 @@ public class MenuControl : UnityEngine.MonoBehaviour {
     /// CreecherControl flag.
     /// </summary>
     public virtual void Start() {
-        this.animator = ((UnityEngine.Animator)(((UnityEngine.GameObject)(UnityEngine.GameObject.Find("Creecher"))).GetComponent(typeof(UnityEngine.Animator))));
+        this.animator = (UnityEngine.Animator)UnityEngine.GameObject.Find("Creecher").GetComponent(typeof(UnityEngine.Animator));
         UnityEngine.Screen.lockCursor = true;
         this.animator.SetBool("Role", false);
         CreecherControl.Role = false;

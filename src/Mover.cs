@@ -7,7 +7,7 @@ public class Mover : UnityEngine.MonoBehaviour {
     /// Every frame Push is moved to this object's position; rotation is left alone.
     /// </summary>
     public virtual void Update() {
-        this.Push.position = ((UnityEngine.Component)(this)).transform.position;
+        this.Push.position = this.transform.position;
     }
     public virtual void Main() {
     }

@@ -11,10 +11,10 @@ public class NextLevelTriger : UnityEngine.MonoBehaviour {
     /// seconds after that.
     /// </summary>
     public virtual System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider info) {
-        if (((UnityEngine.Component)(info)).tag == "Player") {
-            ((UnityEngine.Behaviour)(((CameraControl)(UnityEngine.GameObject.Find("Main Camera").GetComponent(typeof(CameraControl)))))).enabled = false;
+        if (info.tag == "Player") {
+            ((CameraControl)UnityEngine.GameObject.Find("Main Camera").GetComponent(typeof(CameraControl))).enabled = false;
             yield return new UnityEngine.WaitForSeconds(this.waitTime);
-            this.fade.gameObject.SendMessage("EndScene", ((object)(1)), UnityEngine.SendMessageOptions.DontRequireReceiver);
+            this.fade.gameObject.SendMessage("EndScene", 1, UnityEngine.SendMessageOptions.DontRequireReceiver);
             yield return new UnityEngine.WaitForSeconds(0.6f);
             UnityEngine.Application.LoadLevel(this.levelswitch);
         }

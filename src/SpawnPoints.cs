@@ -31,24 +31,24 @@ public class SpawnPoints : UnityEngine.MonoBehaviour {
         if (this.wait) {
             yield break;
         }
-        if ((this.amountObjects <= 0)) {
+        if (this.amountObjects <= 0) {
             yield break;
         }
         this.wait = true;
         // Integer Random.Range leaves out the max: with min 2 and max 5 the wait is 2, 3 or 4
         // seconds.
-        yield return new UnityEngine.WaitForSeconds(((float)(UnityEngine.Random.Range(this.yieldTimeMin, this.yieldTimeMax))));
-        for (int i = 0; (i < this.objectsToSpawnAtTheSameTime); ++i) {
+        yield return new UnityEngine.WaitForSeconds(UnityEngine.Random.Range(this.yieldTimeMin, this.yieldTimeMax));
+        for (int i = 0; i < this.objectsToSpawnAtTheSameTime; ++i) {
             // Prefab and spawn point are picked independently each time; both arrays must be
             // non-empty.
             UnityEngine.GameObject prefab = this.prefabs[UnityEngine.Random.Range(0, this.prefabs.Length)];
             UnityEngine.Transform point = this.spawnPoints[UnityEngine.Random.Range(0, this.spawnPoints.Length)];
-            UnityEngine.Object.Instantiate(((UnityEngine.Object)(prefab)), point.position, point.rotation);
+            UnityEngine.Object.Instantiate(prefab, point.position, point.rotation);
         }
         // amountObjects counts spawn waves, not single objects, and only goes down when
         // unlimetedObjects is false.
-        if ((this.unlimetedObjects == false)) {
-            this.amountObjects = (this.amountObjects - 1);
+        if (this.unlimetedObjects == false) {
+            this.amountObjects = this.amountObjects - 1;
         }
         this.wait = false;
     }

@@ -14,10 +14,10 @@ public class SpecialDoorTrigger : UnityEngine.MonoBehaviour {
     public virtual void OnCollisionEnter(UnityEngine.Collision other) {
         this.counter = 0;
         UnityEngine.GameObject[] enemys = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");
-        for (int i = 0; (i < enemys.Length); ++i) {
+        for (int i = 0; i < enemys.Length; ++i) {
             counter += 1;
         }
-        if (((bool)(((false == this.animationToPlay.animation.isPlaying)) && ((this.counter <= this.ObjectsNeeded))))) {
+        if (false == this.animationToPlay.animation.isPlaying && this.counter <= this.ObjectsNeeded) {
             this.animationToPlay.animation.Play();
         }
     }

@@ -6,7 +6,7 @@ public class StartGravetyDirection : UnityEngine.MonoBehaviour {
     [System.NonSerialized]
     public static float musicVoll = 1;
     public virtual void Start() {
-        ((UnityEngine.AudioSource)(((UnityEngine.Component)(this)).audio)).volume = StartGravetyDirection.musicVoll;
+        this.audio.volume = StartGravetyDirection.musicVoll;
         // This sets the scene-wide gravity vector, not just this object's.
         UnityEngine.Physics.gravity = this.gravatyDirection;
     }

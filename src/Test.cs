@@ -6,8 +6,8 @@ public class Test : UnityEngine.MonoBehaviour {
     /// Each physics step, every rigidbody inside the trigger gets a 1.5 upward push.
     /// </summary>
     public virtual void OnTriggerStay(UnityEngine.Collider other) {
-        if (((bool)(other.attachedRigidbody))) {
-            other.attachedRigidbody.AddForce((UnityEngine.Vector3.up * 1.5f));
+        if (other.attachedRigidbody) {
+            other.attachedRigidbody.AddForce(UnityEngine.Vector3.up * 1.5f);
         }
     }
     public virtual void Main() {

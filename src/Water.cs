@@ -7,12 +7,12 @@ public class Water : UnityEngine.MonoBehaviour {
         this.floatynes = 1f;
     }
     public virtual void OnTriggerEnter(UnityEngine.Collider other) {
-        if (((UnityEngine.Component)(other)).tag == "Player") {
+        if (other.tag == "Player") {
             Water.Floating = true;
         }
     }
     public virtual void OnTriggerExit(UnityEngine.Collider other) {
-        if (((UnityEngine.Component)(other)).tag == "Player") {
+        if (other.tag == "Player") {
             Water.Floating = false;
         }
     }
@@ -21,18 +21,18 @@ public class Water : UnityEngine.MonoBehaviour {
     /// timeScale, so slowed time weakens the lift.
     /// </summary>
     public virtual void OnTriggerStay(UnityEngine.Collider other) {
-        if (((bool)(other.attachedRigidbody))) {
-            if ((((UnityEngine.Component)(other)).tag == "Player")) {
-                (((UnityEngine.Component)(other.attachedRigidbody)).rigidbody).AddForce(0f, ((this.floatynes * UnityEngine.Time.timeScale) * 1.2f), 0f);
+        if (other.attachedRigidbody) {
+            if (other.tag == "Player") {
+                other.attachedRigidbody.AddForce(0f, this.floatynes * UnityEngine.Time.timeScale * 1.2f, 0f);
             }
             else {
-                if (((((UnityEngine.Component)(other)).tag == "Player") == false)) {
-                    (((UnityEngine.Component)(other.attachedRigidbody)).rigidbody).AddForce(0f, ((this.floatynes * UnityEngine.Time.timeScale) * 10), 0f);
+                if ((other.tag == "Player") == false) {
+                    other.attachedRigidbody.AddForce(0f, this.floatynes * UnityEngine.Time.timeScale * 10, 0f);
                 }
             }
         }
     }
     public virtual void Main() {
-        ((UnityEngine.Animation)(((UnityEngine.Component)(this)).animation))["Sky_Anim"].speed = 0.2f;
+        this.animation["Sky_Anim"].speed = 0.2f;
     }
 }

@@ -9,8 +9,8 @@ public class waterButton : UnityEngine.MonoBehaviour {
     /// later hits do nothing.
     /// </summary>
     public virtual void OnCollisionEnter(UnityEngine.Collision other) {
-        if ((this.on == false)) {
-            ((UnityEngine.Component)(this)).animation.Play();
+        if (this.on == false) {
+            this.animation.Play();
             this.on = true;
             this.animationToPlay.animation.Play();
         }
