@@ -20,7 +20,7 @@ public class Brake : MonoBehaviour
         Health -= damage;
         if (!(Health > 0))
         {
-            Transform crack= (Transform)Instantiate(damaged, transform.position, transform.rotation);
+            Instantiate(damaged, transform.position, transform.rotation);
             Destroy(gameObject);
         }
     }

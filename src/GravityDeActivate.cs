@@ -8,6 +8,6 @@ public class GravityDeActivate : MonoBehaviour {
 	public   IEnumerator Start () {
 		// Removes the Gravaty component 3 seconds after start, so the gravity effect is temporary.
 		yield return new WaitForSeconds(3);
-		Destroy((Gravaty)GetComponent(typeof(Gravaty)));
+		Destroy(GetComponent(typeof(Gravaty)));
 	}
 }

@@ -30,7 +30,7 @@ public class GravitySplat : MonoBehaviour {
 				}
 			}
 		
-		var clone = Instantiate(damaged,transform.position,transform.rotation);
+		Instantiate(damaged,transform.position,transform.rotation);
 		// The shot is consumed on its first collision, whether it hit a rigidbody or not.
 		Destroy(gameObject);
 		

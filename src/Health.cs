@@ -55,7 +55,7 @@ public class Health : MonoBehaviour {
 		{
 			Dead = true;
 			guiGameObject.transform.SendMessage("veryDead", Dead, SendMessageOptions.DontRequireReceiver);
-			var clone = Instantiate(deadBody, transform.position, transform.rotation);
+			Instantiate(deadBody, transform.position, transform.rotation);
 			gameObject.SetActive(false);
 			
 					

@@ -27,7 +27,7 @@ public class HealthP2 : MonoBehaviour {
 		if(Health <= 0) 
 		
 		{
-			var clone = Instantiate(damaged, transform.position, transform.rotation);
+			Instantiate(damaged, transform.position, transform.rotation);
 			guiGameObject.transform.SendMessage("veryDead", Dead, SendMessageOptions.DontRequireReceiver);
 			gameObject.SetActive(false);
 			

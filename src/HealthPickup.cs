@@ -9,7 +9,7 @@ public class HealthPickup : MonoBehaviour {
 		{
 		// The message argument is unused by Heal, which always refills to 100.
 		obj.transform.SendMessage("Heal", 1, SendMessageOptions.DontRequireReceiver);
-		var clone = Instantiate(damaged,transform.position,transform.rotation);
+		Instantiate(damaged,transform.position,transform.rotation);
 		Destroy(gameObject);
 		
 		}

@@ -38,14 +38,14 @@ public class MagnetCutscene : MonoBehaviour {
 			// The real creature resumes where the animated copy stopped, at rest.
 			realCreature.transform.position = animCreature.transform.position;
 			realCreature.transform.rotation = animCreature.transform.rotation;
-			realCreature.rigidbody.velocity = new Vector3(0,0,0);
+			realCreature.rigidbody.velocity = Vector3.zero;
 			// Play resumes in walking mode under the gravity effect, with global gravity set to
 			// zero.
 			CreecherControl.Role = false;
 			realCreature.gameObject.AddComponent(typeof(Gravaty));
 			realCreature.gameObject.AddComponent(typeof(GravityDeActivate));
 			((Gravaty)realCreature.gameObject.GetComponent(typeof(Gravaty))).strength = 80;
-			Physics.gravity = new Vector3(0,0,0);
+			Physics.gravity = Vector3.zero;
 			var ptcls = Instantiate(GravityParticls) as GameObject;
 			ptcls.transform.position = realCreature.gameObject.transform.position;
 			ptcls.transform.parent = realCreature.gameObject.transform;

@@ -86,8 +86,8 @@ public class MissileRobotAi : MonoBehaviour
             lookAt();
         if (!(Distance >= attackRange-10) && !hit)
         {
-            float forceByAttackDistence = force*-1.8f;
-            rigidbody.AddRelativeForce(Vector3.forward*forceByAttackDistence);
+            float retreatForce = force*-1.8f;
+            rigidbody.AddRelativeForce(Vector3.forward*retreatForce);
         }
         // Chasing only happens between attackRange and chaseRange. Closer than attackRange, the
         // robot holds position to fire.
@@ -106,10 +106,10 @@ public class MissileRobotAi : MonoBehaviour
     
     public virtual void chase()
     {
-        if ((hit == false))
+        if (hit == false)
         {
-            float forceByAttackDistence = (force*1.8f);
-            rigidbody.AddRelativeForce(Vector3.forward*forceByAttackDistence);
+            float chaseForce = force*1.8f;
+            rigidbody.AddRelativeForce(Vector3.forward*chaseForce);
         }
     }
     
@@ -128,7 +128,7 @@ public class MissileRobotAi : MonoBehaviour
             audio.PlayOneShot(beepSound);
             yield return new WaitForSeconds(1);
             animator.SetTrigger("ReLoad");
-            Rigidbody clone = (Rigidbody)Instantiate(Missiles, gun.transform.position, gun.transform.rotation);
+            Instantiate(Missiles, gun.transform.position, gun.transform.rotation);
             eye.renderer.material.SetColor("_glowColour", normEyeColour);
             yield return new WaitForSeconds(2);
             shooting = false;
@@ -141,7 +141,7 @@ public class MissileRobotAi : MonoBehaviour
             animator.SetTrigger("ReLoad");
             ShootAnim = 0;
             yield return new WaitForSeconds(0.594f);
-            Transform clone = (Transform)Instantiate(MMsls, gun.transform.position, gun.transform.rotation);
+            Instantiate(MMsls, gun.transform.position, gun.transform.rotation);
             eye.renderer.material.SetColor("_glowColour", normEyeColour);
             yield return new WaitForSeconds(3);
             shooting = false;

@@ -96,7 +96,7 @@ public class MissileRobotAiP2 : MonoBehaviour {
 		audio.PlayOneShot(beepSound);
 		yield return new WaitForSeconds(0.3f);
 		animator.SetTrigger("ReLoad");
-		var clone = Instantiate(Missiles, gun.transform.position, gun.transform.rotation);
+		Instantiate(Missiles, gun.transform.position, gun.transform.rotation);
 		eye.renderer.material.SetColor("_glowColour", normEyeColour);
 		// A single missile locks firing for 2.3 seconds in all.
 		yield return new WaitForSeconds(2);
@@ -118,7 +118,7 @@ public class MissileRobotAiP2 : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		animator.SetTrigger("ShootAll");
 		yield return new WaitForSeconds(0.594f);
-		var clone2 = Instantiate(MMsls, gun.transform.position, gun.transform.rotation);
+		Instantiate(MMsls, gun.transform.position, gun.transform.rotation);
 		eye.renderer.material.SetColor("_glowColour", normEyeColour);
 		yield return new WaitForSeconds(3);
 		shooting = false;

@@ -10,8 +10,7 @@ public class MissileRobotLookP2 : MonoBehaviour {
 			float LookH = Input.GetAxis("LookH2");
 			float LookV = Input.GetAxis("LookV2");
 			// Look input pushes the root body at this point, tilting the robot toward the stick.
-			Vector3 force = new Vector3(LookH, LookV, 0) * (float)lookSpead;
-			Quaternion oldRot = Quaternion.LookRotation(force);
+			Vector3 force = new Vector3(LookH, LookV, 0) * lookSpead;
 			
 			transform.root.rigidbody.AddForceAtPosition(force, transform.position);
 		}

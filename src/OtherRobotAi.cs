@@ -35,10 +35,9 @@ public class OtherRobotAi : MonoBehaviour
     
     public virtual void Start()
     {
-        bool attack = true;
         animator = (Animator)GetComponent(typeof(Animator));
         // A robot placed as grabbed starts in the attacking animation state.
-        if (grabbed == attack)
+        if (grabbed)
             animator.SetBool("attacking", true);
     }
     
@@ -71,8 +70,8 @@ public class OtherRobotAi : MonoBehaviour
         // Force is added only below maxSpeed, so the robot's own push stops at about 5.5 units/s.
         if (rigidbody.velocity.magnitude < maxSpeed)
         {
-            float forceByUpForce = (force*2);
-            rigidbody.AddRelativeForce(Vector3.forward*forceByUpForce);
+            float chaseForce = force*2;
+            rigidbody.AddRelativeForce(Vector3.forward*chaseForce);
         }
     }
     

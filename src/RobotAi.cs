@@ -55,14 +55,12 @@ public class RobotAi : MonoBehaviour
     {
         // Target is looked up by name only when AttacksPlayer is set. Otherwise the value assigned
         // in the Inspector is kept.
-        bool attacks = true;
-        if (AttacksPlayer == attacks)
+        if (AttacksPlayer)
             Target = GameObject.Find("Creecher");
     }
     
     public virtual void FixedUpdate()
     {
-        bool targetB = true;
         // Hover force is 1.8 × upForce, which is 54 with the defaults.
         float forceByUp = (upForce * 1.8f);
         rigidbody.AddRelativeForce(Vector3.up * forceByUp);
@@ -80,21 +78,13 @@ public class RobotAi : MonoBehaviour
         // Each AlienWeapon collider within 7 units adds its own upward push of force × DodgeSpeed,
         // 4000 with the defaults, unless the robot is jolted.
         Collider[] nearby = Physics.OverlapSphere(transform.position, 7);
-        float dodgeForce;
-        Quaternion rotation;
-        float forceByAttackDistence;
-        int index = 0;
-        
-        Collider[] colliders = nearby;
-        int count = colliders.Length;
-        while (index < count)
+        foreach (Collider near in nearby)
         {
-            if (colliders[index].tag == "AlienWeapon" && !hit)
+            if (near.tag == "AlienWeapon" && !hit)
             {
-                dodgeForce = force * DodgeSpeed;
+                float dodgeForce = force * DodgeSpeed;
                 rigidbody.AddRelativeForce(Vector3.up * dodgeForce);
             }
-            index++;
         }
 
         if (!(Distance >= lookAtDistance))
@@ -102,13 +92,12 @@ public class RobotAi : MonoBehaviour
 
         // Out of lookAtDistance with haveTwoTargets set, the robot flies toward TargetB at plain
         // force strength.
-        if (!((Distance) <= (lookAtDistance)) && haveTwoTargets == targetB)
+        if (!(Distance <= lookAtDistance) && haveTwoTargets)
         {
-            rotation = Quaternion.LookRotation(TargetB.position - transform.position);
+            Quaternion rotation = Quaternion.LookRotation(TargetB.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * Damping);
-            forceByAttackDistence = (force*1);
             animator.SetBool("attacking", false);
-            rigidbody.AddRelativeForce(Vector3.forward*forceByAttackDistence);
+            rigidbody.AddRelativeForce(Vector3.forward*force);
         }
 
         // Inside attackRange the robot only animates the attack. No chase force is applied there.
@@ -129,11 +118,11 @@ public class RobotAi : MonoBehaviour
     
     public virtual void chase()
     {
-        if ((hit == false))
+        if (hit == false)
         {
-            float forceByAttackDistence = (force * 1.8f);
+            float chaseForce = force * 1.8f;
             animator.SetBool("attacking", false);
-            rigidbody.AddRelativeForce(Vector3.forward* forceByAttackDistence);
+            rigidbody.AddRelativeForce(Vector3.forward* chaseForce);
         }
     }
     

@@ -49,9 +49,8 @@ public class SpawnRobots : MonoBehaviour
         if (wait == false)
         {
             enemys = 0;
-            GameObject[] enemyArray;
+            GameObject[] enemyArray = GameObject.FindGameObjectsWithTag("Enemy");
             int enemyIndex = 0;
-            enemyArray = GameObject.FindGameObjectsWithTag("Enemy");
             while (enemyIndex < enemyArray.Length)
             {
                 enemys += 1;
@@ -65,14 +64,12 @@ public class SpawnRobots : MonoBehaviour
                 wait = true;
                 yield return new WaitForSeconds(UnityEngine.Random.Range(yieldTimeMin, yieldTimeMax));
                 
-                Transform spawn;
-                GameObject enemy;
                 // The cap is checked once per batch, so a batch can push the count over
                 // amountEnemies.
                 for (int i = 0; i < enemiesToSpawnAtTheSameTime; i++)
                 {
-                    enemy = enemyPrefabs[UnityEngine.Random.Range(0, enemyPrefabs.Length)];
-                    spawn = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)];
+                    GameObject enemy = enemyPrefabs[UnityEngine.Random.Range(0, enemyPrefabs.Length)];
+                    Transform spawn = spawnPoints[UnityEngine.Random.Range(0, spawnPoints.Length)];
                     Instantiate(enemy, spawn.position, spawn.rotation);
                 }
               
@@ -95,9 +92,8 @@ public class SpawnRobots : MonoBehaviour
     
     public virtual void OnGUI()
     {
-        bool set = true;
         GUI.skin = MyScin;
-        if (settings == set)
+        if (settings)
         {
             // The near-zero time scale freezes gameplay and the scaled spawn timers while the
             // dialog is open. OnGUI still runs.

@@ -33,10 +33,9 @@ public class missile : MonoBehaviour
     
     public virtual void OnCollisionEnter()
     {
-        bool explode = true;
-        if (canExplode == explode)
+        if (canExplode)
         {
-            Transform  hit1= (Transform)Instantiate(damaged, transform.position, transform.rotation);
+            Instantiate(damaged, transform.position, transform.rotation);
             Destroy(gameObject);
         }
     }

@@ -20,7 +20,7 @@ public class ShipExplode : MonoBehaviour
         // Force is enabled for only 0.1 s, giving a single burst at the moment of the explosion.
         Force.SetActive(true);
         deadShip.SetActive(true);
-        GameObject  clone= (GameObject)Instantiate(Explotion, transform.position, transform.rotation);
+        Instantiate(Explotion, transform.position, transform.rotation);
         Destroy(Ship);
         yield return new WaitForSeconds(0.1f);
         Force.SetActive(false);
