@@ -11,6 +11,5 @@ public class PauseMenu : MonoBehaviour {
 	public static float vol = 1;
 	public static bool hdTex = true;
 	public static int anti = 0;
-	// 4 is BlendWeights.FourBones.
-	public static int detail = 4;
+	public static int detail = (int)BlendWeights.FourBones;
 }

@@ -18,16 +18,3 @@ public class DieOnHit : UnityEngine.MonoBehaviour {
 	public virtual void Main () {
 	}
 }
-[System.Serializable]
-public class DoorTrigger : UnityEngine.MonoBehaviour {
-	public UnityEngine.GameObject animationToPlay;
-	public DoorTrigger () {
-	}
-	public virtual void OnCollisionEnter (UnityEngine.Collision other) {
-		// Hits during playback are ignored so the animation never restarts midway.
-		if (animationToPlay.animation.isPlaying == false)
-			animationToPlay.animation.Play();
-	}
-	public virtual void Main () {
-	}
-}
