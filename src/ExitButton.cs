@@ -2,8 +2,6 @@
 public class ExitButton : UnityEngine.MonoBehaviour {
     public UnityEngine.Transform dammaged;
     public UnityEngine.GameObject fade;
-    public ExitButton() {
-    }
     /// <summary>
     /// timeScale is global and carries over between scenes, so it is set back to normal speed here.
     /// </summary>

@@ -1,8 +1,6 @@
 [System.Serializable]
 public class Fall : UnityEngine.MonoBehaviour {
     public bool fell;
-    public Fall() {
-    }
     /// <summary>
     /// Tells the main camera the player touched this; a camera without a falling handler ignores
     /// it.

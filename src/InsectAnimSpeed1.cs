@@ -1,8 +1,6 @@
 [System.Serializable]
 public class InsectAnimSpeed1 : UnityEngine.MonoBehaviour {
     public float scale;
-    public InsectAnimSpeed1() {
-    }
     public virtual void Start() {
         // Smaller insects flap faster. A lossyScale.x of 0.5 gives speed 1 / 0.5 * 1.5 = 3.
         this.scale = 1 / this.transform.lossyScale.x;

@@ -10,8 +10,6 @@ public class LaodLevelCamera : UnityEngine.MonoBehaviour {
     public UnityEngine.Transform Piont8;
     public float Slider;
     public float sensetivety;
-    public LaodLevelCamera() {
-    }
     public virtual void Update() {
         if (UnityEngine.Input.GetKeyDown("t")) {
             UnityEngine.Application.LoadLevel("level14");

@@ -1,7 +1,5 @@
 [System.Serializable]
 public class LockCercer : UnityEngine.MonoBehaviour {
-    public LockCercer() {
-    }
     public virtual void Start() {
         // Locks and hides the cursor as soon as the scene starts.
         UnityEngine.Screen.lockCursor = true;

@@ -2,8 +2,6 @@
 public class MainMenuButton : UnityEngine.MonoBehaviour {
     public UnityEngine.Transform dammaged;
     public string levelswitch;
-    public MainMenuButton() {
-    }
     /// <summary>
     /// Any collision plays the press, spawns a damaged copy at the button, and loads levelswitch
     /// half a second later.

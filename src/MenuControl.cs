@@ -1,7 +1,5 @@
 [System.Serializable]
 public class MenuControl : UnityEngine.MonoBehaviour {
-    public MenuControl() {
-    }
     /// <summary>
     /// Finds Creecher by name and clears Role both in its Animator and in the static
     /// CreecherControl flag.

@@ -1,8 +1,6 @@
 [System.Serializable]
 public class Mover : UnityEngine.MonoBehaviour {
     public UnityEngine.Transform Push;
-    public Mover() {
-    }
     /// <summary>
     /// Every frame Push is moved to this object's position; rotation is left alone.
     /// </summary>

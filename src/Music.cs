@@ -3,8 +3,6 @@
 /// </summary>
 [System.Serializable]
 public class Music : UnityEngine.MonoBehaviour {
-    public Music() {
-    }
     public virtual void Main() {
     }
 }

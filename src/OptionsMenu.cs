@@ -1,8 +1,6 @@
 [System.Serializable]
 public class OptionsMenu : UnityEngine.MonoBehaviour {
     public UnityEngine.GUISkin MyScin;
-    public OptionsMenu() {
-    }
     public virtual void Start() {
         // Frees the cursor so the GUI controls can be clicked.
         UnityEngine.Screen.lockCursor = false;

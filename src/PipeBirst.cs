@@ -4,8 +4,6 @@ public class PipeBirst : UnityEngine.MonoBehaviour {
     /// Only holds a damaged Transform reference; this class runs no behaviour.
     /// </summary>
     public UnityEngine.Transform damaged;
-    public PipeBirst() {
-    }
     public virtual void Main() {
     }
 }

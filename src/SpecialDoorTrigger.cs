@@ -3,8 +3,6 @@ public class SpecialDoorTrigger : UnityEngine.MonoBehaviour {
     public UnityEngine.GameObject animationToPlay;
     public int ObjectsNeeded;
     private int counter;
-    public SpecialDoorTrigger() {
-    }
     public virtual void countObjects() {
     }
     /// <summary>

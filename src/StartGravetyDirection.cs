@@ -1,8 +1,6 @@
 [System.Serializable]
 public class StartGravetyDirection : UnityEngine.MonoBehaviour {
     public UnityEngine.Vector3 gravatyDirection;
-    public StartGravetyDirection() {
-    }
     [System.NonSerialized]
     public static float musicVoll = 1;
     public virtual void Start() {

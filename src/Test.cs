@@ -1,7 +1,5 @@
 [System.Serializable]
 public class Test : UnityEngine.MonoBehaviour {
-    public Test() {
-    }
     /// <summary>
     /// Each physics step, every rigidbody inside the trigger gets a 1.5 upward push.
     /// </summary>

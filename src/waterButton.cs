@@ -2,8 +2,6 @@
 public class waterButton : UnityEngine.MonoBehaviour {
     public bool on;
     public UnityEngine.GameObject animationToPlay;
-    public waterButton() {
-    }
     /// <summary>
     /// The first collision presses the button and starts the linked animation. on stays true, so
     /// later hits do nothing.
