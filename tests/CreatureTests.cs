@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The creatures and the damage routing (JOBS 1-7).</summary>
+/// <summary>The creatures and the damage routing.</summary>
 public class CreatureTests : SceneTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The robots, the missile and the spawners (JOBS 11-15).</summary>
+/// <summary>The robots, the missile and the spawners.</summary>
 public class EnemyTests : SceneTest
 {
     static T Robot<T>(Vector3 position) where T : Component

@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Cameras, menus, level flow, cutscenes, credits and the level start (JOBS 8-10, 16-23).</summary>
+/// <summary>Cameras, menus, level flow, cutscenes, credits and the level start.</summary>
 public class FlowTests : SceneTest
 {
     static T Camera<T>(string name = "Main Camera") where T : Component

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Two-player mode: creature two and robot two (JOBS 6-7).</summary>
+/// <summary>Two-player mode: creature two and robot two.</summary>
 public class TwoPlayerTests : SceneTest
 {
     [Fact]

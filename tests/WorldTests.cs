@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Force zones, gravity effects, triggers and props, looks and sound (JOBS 24-27).</summary>
+/// <summary>Force zones, gravity effects, triggers and props, looks and sound.</summary>
 public class WorldTests : SceneTest
 {
     [Fact]
