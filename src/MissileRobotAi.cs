@@ -45,7 +45,6 @@ public class MissileRobotAi : MonoBehaviour
         upForce = 30f;
         DodgeSpeed = 200;
         stabilaty = 10f;
-        MoveDirection = Vector3.zero;
     }
     
     public virtual void Start()

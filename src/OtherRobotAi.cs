@@ -30,7 +30,6 @@ public class OtherRobotAi : MonoBehaviour
         force = 20f;
         upForce = 30f;
         maxSpeed = 5.5f;
-        MoveDirection = Vector3.zero;
     }
     
     public virtual void Start()

@@ -43,7 +43,6 @@ public class RobotAi : MonoBehaviour
         avoydDistance = 8f;
         AttacksPlayer = true;
         stabilaty = 10f;
-        MoveDirection = Vector3.zero;
     }
     
     public virtual void Start()
