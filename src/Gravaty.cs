@@ -17,15 +17,7 @@ public class Gravaty : UnityEngine.MonoBehaviour {
             if (colliders[i].attachedRigidbody && colliders[i].attachedRigidbody != this.rigidbody) {
                 // A rigidbody with several colliders shows up once per collider; the hit list
                 // makes each body get the pull only once.
-                bool skip = false;
-                int n = 0;
-                for (n = 0; n < hit.Count; ++n) {
-                    if (colliders[i].attachedRigidbody == hit[n]) {
-                        skip = true;
-                        break;
-                    }
-                }
-                if (skip) {
+                if (hit.Contains(colliders[i].attachedRigidbody)) {
                     continue;
                 }
                 hit.Add(colliders[i].attachedRigidbody);
